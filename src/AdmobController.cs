@@ -37,10 +37,8 @@ public class AdmobController : MonoBehaviour
         PedirBanner();
         PedirIntersticial();
 
-        // Handlers are attached after the requests are made, since the ad objects only exist once
-        // PedirBanner and PedirIntersticial have run.
-        interstitialAd.OnAdOpening += HandleInterstitialOnOpening;
-
+        // The banner's handler is attached after its request is made, since the ad object only
+        // exists once PedirBanner has run.
         bannerAd.OnAdLoaded += HandleBannerOnLoad;
 
         #endregion
@@ -67,11 +65,13 @@ public class AdmobController : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call builds a new InterstitialAd, replacing the static reference to the previous one.
+    /// Each call builds a new InterstitialAd, replacing the static reference to the previous one,
+    /// and attaches the opening handler to it.
     /// </summary>
     void PedirIntersticial()
     {
         interstitialAd = new InterstitialAd(intertitialId);
+        interstitialAd.OnAdOpening += HandleInterstitialOnOpening;
 
         AdRequest request = new AdRequest.Builder().Build();
 
@@ -85,7 +85,6 @@ public class AdmobController : MonoBehaviour
     void HandleInterstitialOnOpening(object sender, EventArgs e)
     {
         // Asks for the next interstitial as soon as one opens, so one is ready for the next show.
-        // The new object does not get the opening handler.
         PedirIntersticial();
     }
 

@@ -41,8 +41,9 @@ public static class Program
         var gm = new GameObject("GameManager");
         Add<GameManager>(gm, "molinetes", new[] { molinete }, "tags", tags, "materiales", materiales,
             "colores", new Color[] { new(1, 0, 0), new(0, 0, 1), new(0, 1, 0), new(1, 1, 0), new(1, 0, 1) });
-        Set(gm.GetComponent<ScoreManager>(), "textoScore", new GameObject("Score").AddComponent<Text>());
-        Object.FindObjectOfType<Text>().text = "0";
+        var score = new GameObject("Score").AddComponent<Text>();
+        score.text = "0";
+        Set(gm.GetComponent<ScoreManager>(), "textoScore", score);
 
         var camara = new GameObject("Main Camera");
         camara.AddComponent<AudioSource>();

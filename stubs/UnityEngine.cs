@@ -48,11 +48,13 @@ public static class Engine
         if (routine.MoveNext()) routines.Add((routine, time + (routine.Current is WaitForSeconds w ? w.seconds : 0)));
     }
 
-    static Component[] Live() => scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToArray();
+    internal static Component[] Live() => scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToArray();
 
     public static void Frame()
     {
-        foreach (var action in later.ToArray()) { later.Remove(action); action(); }
+        var due = later.ToArray();
+        later.Clear();
+        foreach (var action in due) action();
         foreach (var c in Live()) if (!c.started) { c.started = true; Send(c, "Start"); }
         foreach (var c in Live()) if (c.started) Send(c, "FixedUpdate");
         foreach (var c in Live()) if (c.started) Send(c, "Update");
@@ -85,7 +87,7 @@ public class Object
 
     public static void Destroy(GameObject obj) => Engine.destroyed.Add(obj);
     public static T FindObjectOfType<T>() where T : Component => FindObjectsOfType<T>().FirstOrDefault();
-    public static T[] FindObjectsOfType<T>() where T : Component => Engine.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+    public static T[] FindObjectsOfType<T>() where T : Component => Engine.Live().OfType<T>().ToArray();
 }
 
 public class GameObject : Object

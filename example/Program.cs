@@ -69,8 +69,9 @@ public static class Program
         bola.transform.position = new Vector3(0, 10, 2);
         bola.AddComponent<Renderer>();
         bola.AddComponent<TrailRenderer>();
-        bola.AddComponent<Rigidbody>().isKinematic = true;
-        bola.GetComponent<Rigidbody>().useGravity = false;
+        var cuerpo = bola.AddComponent<Rigidbody>();
+        cuerpo.isKinematic = true;
+        cuerpo.useGravity = false;
         bola.AddComponent<Collider>();
         bola.AddComponent<BolaManager>();
         var creador = new GameObject("CreadorPelotas");

@@ -43,11 +43,11 @@ public class AudioController : MonoBehaviour
             // state on launch.
             GetComponent<BotonesController>().SonidoInicio();
 
-            AudioS.volume = (float)i;
+            AudioS.volume = i;
         }
         else
         {
-            AudioS.volume = (float)i;
+            AudioS.volume = i;
         }
 
     }

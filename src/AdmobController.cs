@@ -9,7 +9,7 @@ public class AdmobController : MonoBehaviour
 
     string AppId = "ca-app-pub-0000000000000000~0000000000";
 
-    string intertitialId = "ca-app-pub-0000000000000000/0000000000";
+    string interstitialId = "ca-app-pub-0000000000000000/0000000000";
     string bannerId = "ca-app-pub-0000000000000000/0000000001";
 
     public static AdmobController Admob;
@@ -70,7 +70,7 @@ public class AdmobController : MonoBehaviour
     /// </summary>
     void PedirIntersticial()
     {
-        interstitialAd = new InterstitialAd(intertitialId);
+        interstitialAd = new InterstitialAd(interstitialId);
         interstitialAd.OnAdOpening += HandleInterstitialOnOpening;
 
         AdRequest request = new AdRequest.Builder().Build();

@@ -18,11 +18,11 @@ public class GooglePlayGamesController : MonoBehaviour
 
             PlayGamesPlatform.InitializeInstance(config);
 
-            SingIn();
+            SignIn();
         }
     }
 
-    public static void SingIn()
+    public static void SignIn()
     {
         // The result of sign-in is ignored; a failed sign-in is retried through MostrarRanking.
         Social.localUser.Authenticate((bool success) => { return; });
@@ -38,7 +38,7 @@ public class GooglePlayGamesController : MonoBehaviour
         {
             // When not signed in, this only tries to sign in, so the player must tap again to see
             // the leaderboard.
-            SingIn();
+            SignIn();
         }
     }
 
